@@ -1,0 +1,7 @@
+// Stand-in of the MiniJSON library: LobbyHudHandler imports it and calls nothing.
+namespace MiniJSON
+{
+	public static class Json
+	{
+	}
+}
