@@ -66,8 +66,8 @@ public class GameData
 		// Larger indices clamp to the last step. A negative num throws.
 		if (num > 6)
 			num = 6;
-		// Example: num 3 gives 3 * 10 = 30.
-		return num * m_bet_steps[num] * 1.0f;
+		// Example: num 3 at level 2 gives 2 * 10 = 20.
+		return min_bet(level) * m_bet_steps[num] * 1.0f;
 	}
 	
 	/// <summary>

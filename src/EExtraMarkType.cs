@@ -1,0 +1,4 @@
+public enum EExtraMarkType
+{
+	mark, bonus, wild, scatter
+}

@@ -1,0 +1,4 @@
+public enum WheelWin
+{
+	scatter, treasury, bonus, crystals, wild, magic_box
+}

@@ -1,0 +1,4 @@
+public enum WheelWinExt
+{
+	extra_pack, discount
+}
