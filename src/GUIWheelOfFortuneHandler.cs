@@ -72,6 +72,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
 		if (randomBonus == 2)
 			koef = 2;
 		win_dic.Add(WheelWin.treasury, (int)(coins * koef));
+		m_WinMngr.Init(win_dic, m_ext_win);
 	}
 
 		
@@ -82,7 +83,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
 		wheelIsStarted = false;
 		IsActive = true;
         
-        WheelOfFortuneData data = new WheelOfFortuneData();
+        wheelOfFortuneData = new WheelOfFortuneData();
 	}
 	
 	void OnDestroy()
@@ -182,6 +183,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
 	
 	void OnGoClick()
 	{
+		WheelGo();
 	}
 	
 	void SetValue (float val)
@@ -254,6 +256,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
 		case WheelWin.scatter:
 			data.Add("anim", "scatter");
 			data.Add("text", "+ " + tmp.ToString());
+			World.player.update_extra_scatter_count(tmp);
 			break;
 		case WheelWin.treasury:
 			data.Add("texture", "wheel_gold");
