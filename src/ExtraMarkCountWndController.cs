@@ -34,6 +34,7 @@ public class ExtraMarkCountWndController : MonoBehaviour
 	IEnumerator InitPrices()
 	{
 		yield return 0;
+		m_OnUpdatePrices(this, System.EventArgs.Empty);
 	}
 
 	void OnUpdatePrices(object sender, System.EventArgs e)
@@ -52,12 +53,14 @@ public class ExtraMarkCountWndController : MonoBehaviour
 
 	void Awake()
 	{
+		m_OnUpdatePrices += OnUpdatePrices;
 	}
 	
 	void Start () 
 	{
 		Player.onExtraMarksCountChanged += UpdateLabels;
 		UpdateLabels(EExtraMarkType.mark, 0);
+		StartCoroutine(InitPrices());
 	}
 	
 	
