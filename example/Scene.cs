@@ -56,7 +56,9 @@ public static class Scene
 			path.diraction = new Vector2(sides[i + 2], sides[i + 3]);
 			path.mat1 = on;
 			path.mat2 = off;
-			Add("Glow" + (i / 4 + 1), lamps, sides[i] * 1.2f, sides[i + 1] * 1.2f).tag = "Glow";
+			GameObject glow = Add("Glow" + (i / 4 + 1), lamps, sides[i] * 1.2f, sides[i + 1] * 1.2f);
+			glow.tag = "Glow";
+			glow.transform.localScale = new Vector3(0, 0, 1);
 		}
 
 		GameObject wheelButton = Add("WheelButton", m_root, 0, -300);
