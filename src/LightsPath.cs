@@ -10,8 +10,8 @@ public class LightsPath : MonoBehaviour {
 	public int amount;
 	public Vector2 diraction;
 	/// <summary>
-	/// Shared by all instances. The first Start fills it with objects tagged "Glow", and later ones
-	/// append.
+	/// Shared by all instances. The first Start of each load fills it with objects tagged "Glow",
+	/// and later ones append.
 	/// </summary>
 	public static List<GameObject> halos = null;  
 	public Material mat1;
@@ -53,6 +53,12 @@ public class LightsPath : MonoBehaviour {
 	{
 		yield return new WaitForEndOfFrame(); 
 		halos.Sort (new ComparerGlows ());
+	}
+
+	// A new load of the scene starts the list again.
+	void OnDestroy()
+	{
+		isStart = false;
 	}
 		
 }

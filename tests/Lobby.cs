@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -12,8 +11,6 @@ static class Lobby
 		PlayerPrefs.DeleteAll();
 		foreach (string pref in prefs)
 			PlayerPrefs.SetString(pref.Split('=')[0], pref.Split('=')[1]);
-		// The engine would keep this static too: a second load of the lobby in one process.
-		typeof(LightsPath).GetField("isStart", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Scene.Build();
 	}
 

@@ -46,8 +46,9 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void LampsStandAlongTheirPathsSortedRoundTheRing()
+	public void LampsStandAlongTheirPathsSortedRoundTheRingOnEachLoad()
 	{
+		Lobby.Start();
 		Lobby.Start();
 		for (int p = 1; p <= 4; p++)
 		{
