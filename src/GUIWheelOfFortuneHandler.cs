@@ -165,10 +165,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
 	
 	void WheelResult()
 	{
-		Dictionary<string, object> tmpDictionary = new Dictionary<string, object>();
-		int key = (int)GetWinByChance(UnityEngine.Random.Range(0, 100));
-		tmpDictionary.Add("key", key);
-		m_res = (WheelWin)key;
+		m_res = GetWinByChance(UnityEngine.Random.Range(0, 100));
 	}
 	
 	void OnGetWheelResult(object sender, System.EventArgs e)

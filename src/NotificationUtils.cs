@@ -28,14 +28,13 @@ using AdSystem;
         if (notificationAdded) return;
         notificationAdded = true;
 
-        Player playe = World.player;
         // The message puts twice the saved "rewarded_prize" into &value. With nothing saved, that
         // is 4000.
         string bonusNotify = Localization.instance.Get("text_notification_bonus").Replace("&value", string.Format("{0:0}", PlayerPrefs.GetInt("rewarded_prize", 2000) * 2));
         // The delay is the seconds until the next bonus time. It is negative if that time has
         // passed.
         AddNotification(
-        		(long) playe.get_next_bonus_time().Subtract(DateTime.Now).TotalSeconds, 
+        		(long) World.player.get_next_bonus_time().Subtract(DateTime.Now).TotalSeconds, 
 				GameConfData.Instance.m_AppName, 
 				bonusNotify, 
 				new Color32(0xb7, 0x1c, 0x1c, 255), true, true, true, "app_icon"
