@@ -17,7 +17,7 @@ public class FortuneArrowHandler : MonoBehaviour
 		// toward the peg.
 		if (otherPos.x <= selfPos.x)
 		{
-			float upAngle = Vector2.Angle(Vector3.down, (Vector2)Vector3.Normalize(other.transform.position  - transform.position));
+			float upAngle = Vector2.Angle(Vector3.down, Vector3.Normalize(other.transform.position  - transform.position));
 			transform.localEulerAngles = new Vector3(0, 0, -upAngle);
 		}
 	}

@@ -48,7 +48,7 @@ public class FortuneWheelHandler : MonoBehaviour
 			return; 
 		
 		leftRotate = delta.x < 0;
-		float upAngle = Vector2.Angle((Vector2)Vector3.right, (Vector2)(transform.localPosition - pos).normalized);
+		float upAngle = Vector2.Angle(Vector3.right, (transform.localPosition - pos).normalized);
 		
 		Vector3 localRotation = transform.localEulerAngles;
 		// The angle against the right axis is subtracted from startAngle when the touch is above

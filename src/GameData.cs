@@ -35,7 +35,7 @@ public class GameData
 	
 	public static float max_bet(int level)
 	{
-		return 100 * level * 1.0f;;
+		return 100 * level;
 	}
 		
 	/// <summary>
@@ -67,7 +67,7 @@ public class GameData
 		if (num > 6)
 			num = 6;
 		// Example: num 3 at level 2 gives 2 * 10 = 20.
-		return min_bet(level) * m_bet_steps[num] * 1.0f;
+		return min_bet(level) * m_bet_steps[num];
 	}
 	
 	/// <summary>
@@ -86,12 +86,11 @@ public class GameData
 		if (index == -1)
 			return max_bet(level);
 		else
-			return min_bet(level) * m_bet_steps[index + 1] * 1.0f;
+			return min_bet(level) * m_bet_steps[index + 1];
 	}
 
 	public static int museum_bonus()
 	{
-		int result = 500;
-		return result;
+		return 500;
 	}
 }
