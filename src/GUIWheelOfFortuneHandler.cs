@@ -122,9 +122,9 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
         
 		// The arrow reacts to pegs only while the wheel turns. OnRotationFinish turns it off.
 		arrowCollider.enabled = true    ;
-		TweenValue tmpX = TweenValue.Begin(wheel.gameObject, 3f, wheelAngle);
+		TweenValue tmpX = TweenValue.Begin(wheel.gameObject, maxTime, wheelAngle);
 		
-		tmpX.duration = 3f;
+		tmpX.duration = maxTime;
 		tmpX.from = currentAngle;
 		tmpX.method = UITweener.Method.EaseOut;
 		tmpX.target = this.transform;
