@@ -122,15 +122,15 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
         
 		// The arrow reacts to pegs only while the wheel turns. OnRotationFinish turns it off.
 		arrowCollider.enabled = true    ;
-		TweenValue tmpX = TweenValue.Begin(wheel.gameObject, maxTime, wheelAngle);
+		TweenValue spin = TweenValue.Begin(wheel.gameObject, maxTime, wheelAngle);
 		
-		tmpX.duration = maxTime;
-		tmpX.from = currentAngle;
-		tmpX.method = UITweener.Method.EaseOut;
-		tmpX.target = this.transform;
-		tmpX.customFunction = "SetValue";
-		tmpX.eventReceiver = gameObject;
-		tmpX.callWhenFinished = "OnRotationFinish";
+		spin.duration = maxTime;
+		spin.from = currentAngle;
+		spin.method = UITweener.Method.EaseOut;
+		spin.target = this.transform;
+		spin.customFunction = "SetValue";
+		spin.eventReceiver = gameObject;
+		spin.callWhenFinished = "OnRotationFinish";
 	}
 
 	/// <summary>
@@ -215,7 +215,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
 			Debug.Log("RESULT = " + m_res);
 		Dictionary<string, string> data = new Dictionary<string, string>();
 		// Start added all six keys, so every possible result is found here.
-		var tmp = win_dic[m_res];
+		var amount = win_dic[m_res];
 		// A first spin clears any earlier discount before this win applies.
 		if(!isReplay)
 		{
@@ -225,45 +225,45 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
 		{
 		case WheelWin.bonus:
 			data.Add("anim", "bonus");
-			World.player.update_extra_bonus_count(tmp);
-			data.Add("text", "+ " + tmp.ToString());
+			World.player.update_extra_bonus_count(amount);
+			data.Add("text", "+ " + amount.ToString());
 			break;
 		case WheelWin.crystals:
 			data.Add("texture", "wheel_crystal");
-			data.Add("text", "+ " + tmp.ToString());
-			World.player.update_crystals_count(tmp);
+			data.Add("text", "+ " + amount.ToString());
+			World.player.update_crystals_count(amount);
 			break;
 		case WheelWin.magic_box:
 			data.Add ("texture", "wheel_gift");
-			data.Add ("text", WheelWinManager.GetWinText(tmp.ToString(), m_ext_win));
+			data.Add ("text", WheelWinManager.GetWinText(amount.ToString(), m_ext_win));
 			switch (m_ext_win)
 			{
 				case WheelWinExt.discount:
 					// Kept so OnClose can set it again.
-					wheel_purchase_bonus = tmp;
-					World.player.set_wheel_purchase_bonus(tmp);
+					wheel_purchase_bonus = amount;
+					World.player.set_wheel_purchase_bonus(amount);
 				break;
 				// The extra pack adds the same amount to both the bonus and wild counts.
 				case WheelWinExt.extra_pack:
-					World.player.update_extra_bonus_count(tmp);
-					World.player.update_extra_wild_count(tmp);
+					World.player.update_extra_bonus_count(amount);
+					World.player.update_extra_wild_count(amount);
 				break;
 			}
 			break;
 		case WheelWin.scatter:
 			data.Add("anim", "scatter");
-			data.Add("text", "+ " + tmp.ToString());
-			World.player.update_extra_scatter_count(tmp);
+			data.Add("text", "+ " + amount.ToString());
+			World.player.update_extra_scatter_count(amount);
 			break;
 		case WheelWin.treasury:
 			data.Add("texture", "wheel_gold");
-			data.Add("text", "+ " + tmp.ToString() + " " + Localization.instance.Get("lbl_coins"));
-			World.player.update_monets(tmp);
+			data.Add("text", "+ " + amount.ToString() + " " + Localization.instance.Get("lbl_coins"));
+			World.player.update_monets(amount);
 			break;
 		case WheelWin.wild:
 			data.Add("anim", "wild");
-			data.Add("text", "+ " + tmp.ToString());
-			World.player.update_extra_wild_count(tmp);
+			data.Add("text", "+ " + amount.ToString());
+			World.player.update_extra_wild_count(amount);
 			break;
 		}
 		WindowManager.show_modal_window(EGameWindow.wnd_win_wheel_fortune, data, OnClose); 
